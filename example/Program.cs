@@ -17,7 +17,6 @@ namespace Example
 			form.ClientSize = new Size(620, 70);
 
 			DragDropParametre palette = new DragDropParametre();
-			palette.Location = new Point(0, 0);
 			palette.add("+", 3, Color.LightGreen, 1);
 			palette.add("-", 3, Color.LightGreen, 2);
 			palette.add("si", 4, Color.LightBlue, 3);
