@@ -83,6 +83,9 @@ namespace Epona
         {
             Label l = new Label();
             Label depart = (Label)e.Data.GetData(typeof(Label));
+            // Text or files from another application carry no label: nothing is dropped.
+            if (depart == null)
+                return;
             // Defaults to appending at the end when the cursor is over no token.
             int j = code.Count;
 

@@ -132,6 +132,10 @@ namespace Epona.Tests
 			Label a = Token(40);
 			row.addAt(a, 0);
 
+			// Text from another application carries no label and adds nothing.
+			row.Drop(new DragEventArgs(new DataObject("text"), 0, 5 + 300, 10, DragDropEffects.Copy, DragDropEffects.None));
+			Assert.Single(row.Controls);
+
 			row.Drop(At(5 + 300, (Label)palette.Controls[0]));
 			Assert.Equal(new[] { 5, 45 }, new[] { a.Left, row.Controls[1].Left });
 		}
