@@ -125,8 +125,11 @@ namespace Epona
 
         public void clear()
         {
-            // Both the controls and the list are cleared together so they stay in step.
+            // Both the controls and the list are cleared together so they stay in step; the removed
+            // tokens are disposed to free their handles.
             this.Controls.Clear();
+            foreach (Label l in code)
+                l.Dispose();
             code.Clear();
         }
 		/// <summary>

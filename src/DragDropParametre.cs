@@ -84,8 +84,11 @@ namespace Epona
 
         public void Clear()
         {
-            // Reset so the next token starts again at the left margin.
+            // Reset so the next token starts again at the left margin; the removed tokens are
+            // disposed to free their handles.
             lastenter = null;
+            foreach (Label l in new System.Collections.ArrayList(this.Controls))
+                l.Dispose();
             this.Controls.Clear();
         }
         protected override void Dispose(bool disposing)

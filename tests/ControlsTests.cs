@@ -40,8 +40,10 @@ namespace Epona.Tests
 		{
 			DragDropParametre palette = new DragDropParametre();
 			palette.add("+", 4, Color.Red, 3);
+			Control token = palette.Controls[0];
 			palette.Clear();
 			Assert.Empty(palette.Controls);
+			Assert.True(token.IsDisposed);
 
 			palette.add("-", 2, Color.Red, 4);
 			Assert.Equal(new Point(5, 5), palette.Controls[0].Location);
@@ -146,9 +148,11 @@ namespace Epona.Tests
 			DragDropParametre palette = new DragDropParametre();
 			palette.add("x", 3, Color.Green, 7);
 			Row row = new Row();
-			row.addAt(Token(40), 0);
+			Label token = Token(40);
+			row.addAt(token, 0);
 			row.clear();
 			Assert.Empty(row.Controls);
+			Assert.True(token.IsDisposed);
 
 			row.Drop(At(5 + 300, (Label)palette.Controls[0]));
 			Assert.Equal(5, row.Controls[0].Left);
