@@ -25,7 +25,7 @@ namespace Epona
         {
             e.Effect = DragDropEffects.Copy;
 
-            Label pasbon = null;
+            Label survole = null;
 
             foreach (Label l in this.Controls)
             {
@@ -43,7 +43,7 @@ namespace Epona
                 // Bounds are exclusive, so a cursor exactly on a token edge highlights nothing.
                 if ((e.X - absolue > l.Location.X && e.X - absolue < l.Location.X + l.Size.Width))
                 {
-                    pasbon = l;
+                    survole = l;
                 }
                 else
                 {
@@ -52,9 +52,9 @@ namespace Epona
             }
 
             // With the cursor past all tokens every border is reset and nothing is raised.
-            if (pasbon == null)
+            if (survole == null)
                 return;
-            pasbon.BorderStyle = BorderStyle.Fixed3D;
+            survole.BorderStyle = BorderStyle.Fixed3D;
             this.Refresh();
         }
 
