@@ -49,15 +49,11 @@ namespace Epona
             // A negative numero_OP marks a literal token whose value is its text.
             if (numero_OP >= 0)
             {
-                Ocarina.Codage.CodeurCodage temp = new Ocarina.Codage.CodeurCodage();
-                temp.numero = numero_OP;
-                l.Tag = temp;
+                l.Tag = new Ocarina.Codage.CodeurCodage { numero = numero_OP };
             }
             else
             {
-                Ocarina.Codage.CodeurCodage temp = new Ocarina.Codage.CodeurCodage();
-                temp.valeur = l.Text;
-                l.Tag = temp;
+                l.Tag = new Ocarina.Codage.CodeurCodage { valeur = l.Text };
             }
             // Always returns 0.
             return 0;
